@@ -118,6 +118,7 @@ public class GameManager : Singleton<GameManager> {
         strikerL.Reset();
         goalkeeperR.Reset();
         strikerR.Reset();
+        currentBall.Reset();
     }
 
     void DestroyBall(){
@@ -242,10 +243,8 @@ public class GameManager : Singleton<GameManager> {
         Debug.Log ("OutOfBound");
         Time.timeScale = 0.2f;
         gameStart = false;
+        // The banner's tween end calls Reball, as after a goal.
         Singleton<GUIManager>.Instance.gamehud.OnTextVisible(GameHud.TextAnimation.OutOfBound);
-        // Reball is called here by timer and again by the banner's tween end, so the ball respawns
-        // twice.
-        Invoke("Reball",timeReGoal);
     }
 
     public void Reball(){

@@ -14,8 +14,7 @@ public class GroundCheck : MonoBehaviour {
 
     void OnCollisionExit2D(Collision2D col){
         if(col.gameObject.CompareTag("Ground")){
-            // Exit also sets grounded to true, so this child never clears the flag.
-            character.grounded = true;
+            character.grounded = false;
         }
     }
 }
