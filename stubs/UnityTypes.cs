@@ -339,12 +339,16 @@ namespace UnityEngine {
     public class AudioSource : Component {
         public AudioClip clip;
         public bool loop;
+        private bool m_Playing;
 
         public void Play(){
+            m_Playing = true;
             Console.WriteLine("[sound] " + clip.name + " plays" + (loop ? " in a loop" : ""));
         }
 
         public void Stop(){
+            if(!m_Playing) return;
+            m_Playing = false;
             Console.WriteLine("[sound] " + clip.name + " stops");
         }
 
