@@ -212,7 +212,7 @@ public static class Program {
         GameObject[] panels = { gui.mainMenu.gameObject, gui.gamehud.gameObject, gui.pause.gameObject, gui.setting.gameObject, gui.gameOver.gameObject, gui.signUp };
         return string.Format(CultureInfo.InvariantCulture,"state={0} mode={1} score={2}-{3} timeScale={4} panels={5} ball={6}",
             gameManager.gamestate,gameManager.gamemode,gameManager.scoreLeftTeam,gameManager.scoreRightTeam,Time.timeScale,
-            string.Join(",",panels.Where(panel => panel.activeSelf).Select(panel => panel.name + "@" + panel.transform.localPosition.y.ToString(CultureInfo.InvariantCulture))),
+            string.Join(",",panels.Where(panel => panel.activeSelf).Select(panel => panel.name + "@" + panel.transform.localPosition.y.ToString("0.#",CultureInfo.InvariantCulture))),
             gameManager.currentBall == null ? "none" : ((Vector2)gameManager.currentBall.transform.position).ToString());
     }
 }
