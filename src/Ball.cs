@@ -28,8 +28,9 @@ public class Ball : MonoBehaviour {
     }
 
     void Update(){
-        // Past x = ±7 the ball is out; this fires every frame while out, but ChangeGameState
-        // ignores repeats of the same state.
+        // Past x = ±7 the ball is out; only checked in GamePlay, so a ball that leaves during the
+        // goal banner starts no second banner and kickoff.
+        if(Singleton<GameManager>.Instance.gamestate != GameState.GamePlay) return;
         if(transform.position.x > LIMIT_RIGHT || transform.position.x < LIMIT_LEFT){
             Singleton<GameManager>.Instance.ChangeGameState(GameState.OutOfBound);
         }

@@ -75,8 +75,7 @@ public class Character : MonoBehaviour {
 
     public void Reset(){
         m_ThisTransform.position = m_StartPos;
-        // An all-zero quaternion is used here as the upright rotation.
-        m_ThisTransform.rotation = new Quaternion(0, 0, 0, 0);
+        m_ThisTransform.rotation = Quaternion.identity;
         thisRigidbody.velocity = Vector2.zero;
         thisRigidbody.angularVelocity = 0;
 

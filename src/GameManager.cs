@@ -257,8 +257,7 @@ public class GameManager : Singleton<GameManager> {
     }
 
     public void ChangeGameState(GameState state, GameMode mode = GameMode.OnePlayer){
-        // Repeats of the current state are ignored, which keeps per-frame out-of-bound reports
-        // from restarting the timer.
+        // Repeats of the current state are ignored.
         if(state == gamestate) return;
 
         gamestate = state;

@@ -140,6 +140,9 @@ public class GameTests {
         Printed();
         Assert.Contains("state=GamePlay mode=OnePlayer score=0-0 timeScale=1 panels=GameHud@0 ball=(0.00, 2.00)",Run("wait 3"));
         Assert.Equal(2,Printed().Split("DestroyBall").Length);
+        Assert.Contains("state=Goal",Run("goal Right","ball 8"));
+        Run("wait 3");
+        Assert.Equal(2,Printed().Split("DestroyBall").Length);
     }
 
     [Fact]
