@@ -25,7 +25,7 @@ public class GameHud : MonoBehaviour {
     /// One-player mode hides the left button because the left team is AI-driven; two-player shows
     /// both.
     /// </summary>
-    public void SetButtonVisivle(GameMode mode = GameMode.OnePlayer){
+    public void SetButtonVisible(GameMode mode = GameMode.OnePlayer){
         if(mode == GameMode.OnePlayer){
             btnLeft.SetActive(false);
             btnRight.SetActive(true);

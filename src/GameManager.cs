@@ -146,7 +146,7 @@ public class GameManager : Singleton<GameManager> {
         // Stored after the reset; Rematch reuses it.
         gamemode = mode;
 
-        Singleton<GUIManager>.Instance.gamehud.SetButtonVisivle(mode);
+        Singleton<GUIManager>.Instance.gamehud.SetButtonVisible(mode);
 
         if(mode == GameMode.OnePlayer){
             strikerL.isAI = true;
