@@ -13,11 +13,8 @@ public class CameraResize : MonoBehaviour {
     void ResizeCamera(){
         Vector3 size = target.bounds.size;
         float width = size.x;
-        float height = size.y;
 
-        float widthToFit = width;
-
-        float orthographic = widthToFit / Camera.main.aspect;
+        float orthographic = width / Camera.main.aspect;
         // orthographicSize is half the view height, e.g. width 16 at aspect 16/9 gives height 9,
         // size 4.5.
         Camera.main.orthographicSize = orthographic / 2;

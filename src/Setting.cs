@@ -17,11 +17,9 @@ public class Setting : MonoBehaviour {
 	
 	public void OnVisible(){
         transform.DOLocalMoveY(0,0.2f);
-        var musicOn = Singleton<Profile>.Instance.MusicOn;
-        var soundOn = Singleton<Profile>.Instance.SoundOn;
         // Setting isOn may fire the toggles' change events, which save the same values back.
-        this.ToggleMusic.isOn = musicOn;
-        this.ToggleSound.isOn = soundOn;
+        ToggleMusic.isOn = Singleton<Profile>.Instance.MusicOn;
+        ToggleSound.isOn = Singleton<Profile>.Instance.SoundOn;
     }
     public void OnInvisible(){
         transform.DOLocalMoveY(750,0.2f).OnComplete(delegate {
