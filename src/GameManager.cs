@@ -103,8 +103,8 @@ public class GameManager : Singleton<GameManager> {
     void RandomBackground(){
         // Background and ground are picked independently, so the lists need at least two entries
         // each.
-        background.sprite = listBackground[((Random.Range(0,20) < 10) ? 0 : 1)];
-        ground.sprite = listGround[((Random.Range(0,20) < 10) ? 0 : 1)];
+        background.sprite = listBackground[Random.Range(0,20) < 10 ? 0 : 1];
+        ground.sprite = listGround[Random.Range(0,20) < 10 ? 0 : 1];
     }
 
     public void ResetAllObjects(){
